@@ -128,6 +128,36 @@ public partial class WallBuilder : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Joins each pair of consecutive points into one quad and puts the wall into the MeshFilter's
+    /// mesh and a MeshCollider. The points are world positions, so the object goes back to the
+    /// origin with no rotation.
+    /// </summary>
+    private void doCreateWallMesh()
+    {
+        int num;
+        num = 0;
+        while (num < i_vertices_index / 2 - 1)
+        {
+            doCreateTriangles(num, num * 2, num * 2 + 1, num * 2 + 2, num * 2 + 3);
+            num++;
+        }
+        if (GetComponent("MeshFilter") == null)
+        {
+            gameObject.AddComponent("MeshFilter");
+        }
+        Mesh mesh;
+        mesh = ((MeshFilter)GetComponent(typeof(MeshFilter))).mesh;
+        mesh.vertices = (Vector3[])aj_vertices.ToBuiltin(typeof(Vector3));
+        mesh.triangles = (int[])aj_triangles.ToBuiltin(typeof(int));
+        ((MeshCollider)gameObject.AddComponent("MeshCollider")).sharedMesh = mesh;
+        gameObject.transform.position = new Vector3((float)0, (float)0, (float)0);
+        Quaternion rotation;
+        rotation = gameObject.transform.rotation;
+        rotation.eulerAngles = new Vector3((float)0, (float)0, (float)0);
+        gameObject.transform.rotation = rotation;
+    }
+
     private void doFindIfTerrainIsLeftOrRight()
     {
         WallBuilder builder = this;

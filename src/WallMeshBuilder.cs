@@ -75,9 +75,9 @@ public class WallMeshBuilder : MonoBehaviour
 		i_fp1 = 0;
 		while (i_fp1 < i_numberofraycasts)
 		{
-			// This is integer division. With 16 rays the step is 22 degrees and the last ray is at
-			// 330. With 7 rays the step is 51 degrees, so the rays do not span the full circle.
-			f_fp0 = i_fp1 * (360 / i_numberofraycasts);
+			// The rays are spread evenly round the full circle: with 16 rays the step is 22.5
+			// degrees and the last ray is at 337.5.
+			f_fp0 = i_fp1 * (360f / i_numberofraycasts);
 			global::UnityEngine.Quaternion rotation3 = default(global::UnityEngine.Quaternion);
 			global::UnityEngine.Vector3 eulerAngles3 = default(global::UnityEngine.Vector3);
 			rotation3 = ((Component)this).transform.rotation;
@@ -91,8 +91,8 @@ public class WallMeshBuilder : MonoBehaviour
 			if (global::UnityEngine.Physics.Raycast(ray_fp0, out raycastHit_fp0, (float)i_raycastlength))
 			{
 				vector_fp0 = raycastHit_fp0.point;
-				// The hit is stored as an offset from the object's position. Rotation is not
-				// removed.
+				// The hit is stored as an offset from the object's position, in world directions;
+				// the yaw is taken off the object once the ring is done.
 				vector_fp0 -= ((Component)this).transform.position;
 			}
 			else
@@ -117,6 +117,14 @@ public class WallMeshBuilder : MonoBehaviour
 		i_fp1 = i_numberofraycasts - 1;
 		// The last ray joins back to vertices 0 and 1, which closes the ring.
 		doTriangles(i_fp1, i_fp1 * 2 + 0, i_fp1 * 2 + 1, 0, 1);
+		rotation = ((Component)this).transform.rotation;
+		eulerAngles = rotation.eulerAngles;
+		eulerAngles.y = 0;
+		rotation.eulerAngles = eulerAngles;
+		((Component)this).transform.rotation = rotation;
+		ms_mesh.vertices = (global::UnityEngine.Vector3[])aj_vertices.ToBuiltin(typeof(global::UnityEngine.Vector3));
+		ms_mesh.triangles = (int[])aj_triangles.ToBuiltin(typeof(int));
+		((MeshCollider)((Component)this).gameObject.AddComponent("MeshCollider")).sharedMesh = ms_mesh;
 	}
 	private void doTriangles(int i_index_fp, int i_1_fp, int i_2_fp, int i_3_fp, int i_4_fp)
 	{
