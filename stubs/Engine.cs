@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class Engine
     {
         /// <summary>One frame of unscaled time; a power of two, so that times add up exactly.</summary>
-        public const float Step = 1f / 64;
+        private const float Step = 1f / 64;
 
         public static readonly List<GameObject> Objects = new List<GameObject>();
 
@@ -31,7 +31,7 @@ namespace UnityEngine
         private static double clock;
         private static Assembly[] assemblies;
 
-        public static void Print(string line) => Console.WriteLine(line);
+        internal static void Print(string line) => Console.WriteLine(line);
 
         /// <summary>A fresh scene, the first of the build's scene list, with time and settings as at launch.</summary>
         public static void Reset(IEnumerable<string> scenes)
