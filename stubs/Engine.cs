@@ -37,7 +37,7 @@ namespace UnityEngine
         public static void Reset(IEnumerable<string> scenes)
         {
             foreach (GameObject o in Objects.ToList()) o.Kill();
-            Objects.Clear(); coroutines.Clear(); doomed.Clear(); Drawn.Clear(); pressed.Clear(); nextPressed.Clear();
+            coroutines.Clear(); doomed.Clear(); Drawn.Clear(); pressed.Clear(); nextPressed.Clear();
             Scenes = scenes.ToList();
             pendingLevel = -1; click = nextClick = null; time = 0; frames = 0; clock = 0;
             Application.loadedLevel = 0; Time.timeScale = 1; AudioListener.volume = 1; Screen.showCursor = true;

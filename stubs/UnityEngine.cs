@@ -2,6 +2,7 @@
 // and settings that src/ calls, and no more. Engine.cs runs them; nothing is drawn or heard.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
@@ -39,7 +40,7 @@ namespace UnityEngine
 
     public sealed class GameObject : Object
     {
-        internal readonly System.Collections.Generic.List<Component> components = new System.Collections.Generic.List<Component>();
+        internal readonly List<Component> components = new List<Component>();
         internal bool kept;
         public string tag = "Untagged";
 
