@@ -210,8 +210,8 @@ public partial class WallBuilder : MonoBehaviour
             }
             // Only positive steps are checked. Steps of 10, 30, …, 170 pass and 190 stops the
             // sweep, which happens after headings of about ±90 degrees from the start have been
-            // tried.
-            if (num3 > 170)
+            // tried. An edge found at the last heading, -90, still counts.
+            if (flag2 == false && num3 > 170)
             {
                 Debug.Log("PLACEMENT ERROR:  can't find terrain edge!  Place prefab closer to the edge of the cliff and 1/2 unit below it.");
                 flag2 = true;

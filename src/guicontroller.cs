@@ -14,23 +14,31 @@ public class guicontroller : MonoBehaviour
 
 	/// <summary>
 	/// Shows the jump or drift popup for three seconds with a sound. Each entry starts its own
-	/// coroutine, so an earlier one can hide a popup shown later.
+	/// coroutine; only the one of the latest entry hides the popup, three seconds after it.
 	/// </summary>
 	public virtual System.Collections.IEnumerator OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.tag == "jump point")
 		{
+			int jumpEntry = ++this.jumpEntries;
 			this.jumpGUI.SetActive(true);
 			this.audio.PlayOneShot(this.pointget);
 			yield return (object) new WaitForSeconds(3f);
-			this.jumpGUI.SetActive(false);
+			if (jumpEntry == this.jumpEntries)
+			{
+				this.jumpGUI.SetActive(false);
+			}
 		}
 		else if (other.gameObject.tag == "drift point")
 		{
+			int driftEntry = ++this.driftEntries;
 			this.driftGUI.SetActive(true);
 			this.audio.PlayOneShot(this.pointget);
 			yield return (object) new WaitForSeconds(3f);
-			this.driftGUI.SetActive(false);
+			if (driftEntry == this.driftEntries)
+			{
+				this.driftGUI.SetActive(false);
+			}
 		}
 	}
 
@@ -39,6 +47,10 @@ public class guicontroller : MonoBehaviour
 	public GameObject driftGUI;
 
 	public AudioClip pointget;
+
+	private int jumpEntries;
+
+	private int driftEntries;
 
 	public virtual void Main()
 	{

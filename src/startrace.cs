@@ -42,9 +42,9 @@ public class startrace : MonoBehaviour
 		if (other.gameObject.tag == "finish")
 		{
 			this.finishGUI.SetActive(true);
+			yield return (object) new WaitForSeconds(3f);
+			this.finishGUI.SetActive(false);
 		}
-		yield return (object) new WaitForSeconds(3f);
-		this.finishGUI.SetActive(false);
 	}
 
 	public GameObject start1GUI;
