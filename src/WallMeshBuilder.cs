@@ -16,14 +16,14 @@ public class WallMeshBuilder : MonoBehaviour
 	private global::UnityScript.Lang.Array aj_vertices = new global::UnityScript.Lang.Array();
 	public virtual void Awake()
 	{
-		float f_fp0 = default(float);
-		int i_fp1 = default(int);
-		int i_fp2 = default(int);
+		float fl_angle;
+		int i_ray;
+		int i_vertex;
 		global::UnityEngine.MeshRenderer meshRenderer = default(global::UnityEngine.MeshRenderer);
 		object obj = default(object);
-		global::UnityEngine.Ray ray_fp0 = default(global::UnityEngine.Ray);
-		global::UnityEngine.RaycastHit raycastHit_fp0 = default(global::UnityEngine.RaycastHit);
-		global::UnityEngine.Vector3 vector_fp0 = default(global::UnityEngine.Vector3);
+		Ray ray;
+		RaycastHit hit;
+		Vector3 v3_point;
 		// Every MeshRenderer on this object and its children is destroyed before the survey
 		// starts.
 		obj = ((Component)this).GetComponentsInChildren(typeof(MeshRenderer));
@@ -45,24 +45,21 @@ public class WallMeshBuilder : MonoBehaviour
 		global::UnityEngine.Quaternion quaternion = ((Component)this).transform.rotation;
 		global::UnityEngine.Vector3 vector = quaternion.eulerAngles;
 		vector.x = 0;
-		global::UnityEngine.Vector3 val = vector;
-		quaternion.eulerAngles = val;
+		quaternion.eulerAngles = vector;
 		((Component)this).transform.rotation = quaternion;
 		global::UnityEngine.Quaternion rotation = default(global::UnityEngine.Quaternion);
 		global::UnityEngine.Vector3 eulerAngles = default(global::UnityEngine.Vector3);
 		rotation = ((Component)this).transform.rotation;
 		eulerAngles = rotation.eulerAngles;
 		eulerAngles.y = 0;
-		global::UnityEngine.Vector3 val2 = eulerAngles;
-		rotation.eulerAngles = val2;
+		rotation.eulerAngles = eulerAngles;
 		((Component)this).transform.rotation = rotation;
 		global::UnityEngine.Quaternion rotation2 = default(global::UnityEngine.Quaternion);
 		global::UnityEngine.Vector3 eulerAngles2 = default(global::UnityEngine.Vector3);
 		rotation2 = ((Component)this).transform.rotation;
 		eulerAngles2 = rotation2.eulerAngles;
 		eulerAngles2.z = 0;
-		global::UnityEngine.Vector3 val3 = eulerAngles2;
-		rotation2.eulerAngles = val3;
+		rotation2.eulerAngles = eulerAngles2;
 		((Component)this).transform.rotation = rotation2;
 		// A MeshFilter is added when none exists, so the mesh read below always has a component
 		// behind it.
@@ -71,52 +68,51 @@ public class WallMeshBuilder : MonoBehaviour
 			((Component)this).gameObject.AddComponent("MeshFilter");
 		}
 		ms_mesh = ((MeshFilter)((Component)this).GetComponent(typeof(MeshFilter))).mesh;
-		i_fp2 = 0;
-		i_fp1 = 0;
-		while (i_fp1 < i_numberofraycasts)
+		i_vertex = 0;
+		i_ray = 0;
+		while (i_ray < i_numberofraycasts)
 		{
 			// The rays are spread evenly round the full circle: with 16 rays the step is 22.5
 			// degrees and the last ray is at 337.5.
-			f_fp0 = i_fp1 * (360f / i_numberofraycasts);
+			fl_angle = i_ray * (360f / i_numberofraycasts);
 			global::UnityEngine.Quaternion rotation3 = default(global::UnityEngine.Quaternion);
 			global::UnityEngine.Vector3 eulerAngles3 = default(global::UnityEngine.Vector3);
 			rotation3 = ((Component)this).transform.rotation;
 			eulerAngles3 = rotation3.eulerAngles;
-			eulerAngles3.y = f_fp0;
-			global::UnityEngine.Vector3 val4 = eulerAngles3;
-			rotation3.eulerAngles = val4;
+			eulerAngles3.y = fl_angle;
+			rotation3.eulerAngles = eulerAngles3;
 			((Component)this).transform.rotation = rotation3;
 			// Only yaw is set at this point, so the ray runs level along the rotated forward axis.
-			ray_fp0 = new global::UnityEngine.Ray (((Component)this).transform.position, ((Component)this).transform.TransformDirection(global::UnityEngine.Vector3.forward));
-			if (global::UnityEngine.Physics.Raycast(ray_fp0, out raycastHit_fp0, (float)i_raycastlength))
+			ray = new Ray(transform.position, transform.TransformDirection(Vector3.forward));
+			if (Physics.Raycast(ray, out hit, i_raycastlength))
 			{
-				vector_fp0 = raycastHit_fp0.point;
+				v3_point = hit.point;
 				// The hit is stored as an offset from the object's position, in world directions;
 				// the yaw is taken off the object once the ring is done.
-				vector_fp0 -= ((Component)this).transform.position;
+				v3_point -= transform.position;
 			}
 			else
 			{
 				// A ray that hits nothing gives a point within 0.2 of the origin on each axis.
-				vector_fp0 = new global::UnityEngine.Vector3(global::UnityEngine.Random.Range((float)0, 0.2f), global::UnityEngine.Random.Range((float)0, 0.2f), global::UnityEngine.Random.Range((float)0, 0.2f));
+				v3_point = new Vector3(UnityEngine.Random.Range(0f, 0.2f), UnityEngine.Random.Range(0f, 0.2f), UnityEngine.Random.Range(0f, 0.2f));
 			}
 			// Ray i owns vertex 2i on the ground and vertex 2i+1 raised by i_wallheight.
-			aj_vertices[i_fp2] = (object)vector_fp0;
-			i_fp2++;
-			aj_vertices[i_fp2] = (object)(vector_fp0 + global::UnityEngine.Vector3.up * (float)i_wallheight);
-			i_fp2++;
-			i_fp1++;
+			aj_vertices[i_vertex] = v3_point;
+			i_vertex++;
+			aj_vertices[i_vertex] = v3_point + Vector3.up * i_wallheight;
+			i_vertex++;
+			i_ray++;
 		}
-		i_fp1 = 0;
-		while (i_fp1 < i_numberofraycasts - 1)
+		i_ray = 0;
+		while (i_ray < i_numberofraycasts - 1)
 		{
 			// Each call joins ray i to ray i+1 through their four vertices.
-			doTriangles(i_fp1, i_fp1 * 2 + 0, i_fp1 * 2 + 1, i_fp1 * 2 + 2, i_fp1 * 2 + 3);
-			i_fp1++;
+			doTriangles(i_ray, i_ray * 2 + 0, i_ray * 2 + 1, i_ray * 2 + 2, i_ray * 2 + 3);
+			i_ray++;
 		}
-		i_fp1 = i_numberofraycasts - 1;
+		i_ray = i_numberofraycasts - 1;
 		// The last ray joins back to vertices 0 and 1, which closes the ring.
-		doTriangles(i_fp1, i_fp1 * 2 + 0, i_fp1 * 2 + 1, 0, 1);
+		doTriangles(i_ray, i_ray * 2 + 0, i_ray * 2 + 1, 0, 1);
 		rotation = ((Component)this).transform.rotation;
 		eulerAngles = rotation.eulerAngles;
 		eulerAngles.y = 0;
