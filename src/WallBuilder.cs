@@ -114,17 +114,15 @@ public partial class WallBuilder : MonoBehaviour
     private void doConnectFirstAndLastWallPoints()
     {
         WallBuilder builder = this;
-        float num;
-        num = default(float);
-        Vector3 vector;
-        vector = default(Vector3);
-        num = Vector3.Distance(v3_starting_point, builder.getX_and_Z_Only(gameObject.transform.position));
+        float fl_distance;
+        Vector3 v3_closing_point;
+        fl_distance = Vector3.Distance(v3_starting_point, builder.getX_and_Z_Only(gameObject.transform.position));
         // A closing point is added only when the walk ended near the start but not on it, which
         // avoids a zero-length final segment.
-        if (num < fl_wall_segment_length * 0.9f && num > 0.05f)
+        if (fl_distance < fl_wall_segment_length * 0.9f && fl_distance > 0.05f)
         {
-            vector = new Vector3(v3_starting_point.x, gameObject.transform.position.y, v3_starting_point.z);
-            builder.doAddPointToArray(vector);
+            v3_closing_point = new Vector3(v3_starting_point.x, gameObject.transform.position.y, v3_starting_point.z);
+            builder.doAddPointToArray(v3_closing_point);
         }
     }
 
@@ -135,12 +133,11 @@ public partial class WallBuilder : MonoBehaviour
     /// </summary>
     private void doCreateWallMesh()
     {
-        int num;
-        num = 0;
-        while (num < i_vertices_index / 2 - 1)
+        int i_quad = 0;
+        while (i_quad < i_vertices_index / 2 - 1)
         {
-            doCreateTriangles(num, num * 2, num * 2 + 1, num * 2 + 2, num * 2 + 3);
-            num++;
+            doCreateTriangles(i_quad, i_quad * 2, i_quad * 2 + 1, i_quad * 2 + 2, i_quad * 2 + 3);
+            i_quad++;
         }
         if (GetComponent("MeshFilter") == null)
         {
@@ -161,35 +158,30 @@ public partial class WallBuilder : MonoBehaviour
     private void doFindIfTerrainIsLeftOrRight()
     {
         WallBuilder builder = this;
-        bool flag;
-        flag = default(bool);
-        bool flag2;
-        flag2 = false;
-        float num;
-        num = default(float);
-        float num2;
-        num2 = (float)1;
-        float num3;
-        num3 = (float)0;
-        flag = builder.isAboveTerrain();
-        while (flag2 == false)
+        bool b_started_above_terrain;
+        bool b_found_edge = false;
+        float fl_step_size;
+        float fl_step_sign = 1;
+        float fl_step = 0;
+        b_started_above_terrain = builder.isAboveTerrain();
+        while (b_found_edge == false)
         {
-            num = Mathf.Abs(num3) + 10;
-            num2 = 0 - num2;
-            num3 = 0 - (num * num2);
-            if (builder.isAboveTerrain() == flag)
+            fl_step_size = Mathf.Abs(fl_step) + 10;
+            fl_step_sign = 0 - fl_step_sign;
+            fl_step = 0 - (fl_step_size * fl_step_sign);
+            if (builder.isAboveTerrain() == b_started_above_terrain)
             {
-                builder.doRotateDegrees(num3);
+                builder.doRotateDegrees(fl_step);
             }
             else
             {
-                flag2 = true;
+                b_found_edge = true;
                 fl_rotation_degrees = Mathf.Abs(fl_rotation_degrees);
-                // At this point num3 is the next step, not yet applied, so its sign is opposite to
-                // the turn that caused the change.
+                // At this point fl_step is the next step, not yet applied, so its sign is opposite
+                // to the turn that caused the change.
                 if (builder.isAboveTerrain())
                 {
-                    if (num3 > 0)
+                    if (fl_step > 0)
                     {
                         fl_rotate_away_from_terrain = fl_rotation_degrees;
                     }
@@ -198,7 +190,7 @@ public partial class WallBuilder : MonoBehaviour
                         fl_rotate_away_from_terrain = 0 - fl_rotation_degrees;
                     }
                 }
-                else if (num3 > 0)
+                else if (fl_step > 0)
                 {
                     fl_rotate_away_from_terrain = 0 - fl_rotation_degrees;
                 }
@@ -211,10 +203,10 @@ public partial class WallBuilder : MonoBehaviour
             // Only positive steps are checked. Steps of 10, 30, …, 170 pass and 190 stops the
             // sweep, which happens after headings of about ±90 degrees from the start have been
             // tried. An edge found at the last heading, -90, still counts.
-            if (flag2 == false && num3 > 170)
+            if (b_found_edge == false && fl_step > 170)
             {
                 Debug.Log("PLACEMENT ERROR:  can't find terrain edge!  Place prefab closer to the edge of the cliff and 1/2 unit below it.");
-                flag2 = true;
+                b_found_edge = true;
                 b_reached_end = true;
                 break;
             }
@@ -224,23 +216,20 @@ public partial class WallBuilder : MonoBehaviour
     public virtual void doFindWallPoints()
     {
         WallBuilder builder = this;
-        bool flag;
-        flag = false;
-        int num;
-        num = default(int);
-        int num2;
+        bool b_stepped = false;
+        int i_turns = 0;
+        int i_max_turns;
         // Gives up after roughly one full turn, e.g. 355 / 10 = 35 rotations without the probe
         // result changing.
-        num2 = (int)(355 / fl_rotation_degrees);
-        bool flag2;
-        flag2 = builder.isAboveTerrain();
-        while (flag == false)
+        i_max_turns = (int)(355 / fl_rotation_degrees);
+        bool b_started_above_terrain = builder.isAboveTerrain();
+        while (b_stepped == false)
         {
             // Turns until the probe result flips from its state on entry, then steps once, which
             // keeps the walker on the terrain edge.
             if (builder.isAboveTerrain())
             {
-                if (flag2 == true)
+                if (b_started_above_terrain == true)
                 {
                     builder.doRotateAwayFromTerrain();
                 }
@@ -250,23 +239,23 @@ public partial class WallBuilder : MonoBehaviour
                     builder.doAddPointToArray(gameObject.transform.position);
                     builder.doResetVariables();
                     b_reached_end = builder.isReachedEnd();
-                    flag = true;
+                    b_stepped = true;
                 }
             }
-            else if (flag2 == true)
+            else if (b_started_above_terrain == true)
             {
                 builder.doMoveForward();
                 builder.doAddPointToArray(gameObject.transform.position);
                 builder.doResetVariables();
                 b_reached_end = builder.isReachedEnd();
-                flag = true;
+                b_stepped = true;
             }
             else
             {
                 builder.doRotateTowardsTerrain();
             }
-            num++;
-            if (num > num2)
+            i_turns++;
+            if (i_turns > i_max_turns)
             {
                 Debug.Log("can't find terrain edge -- " + gameObject.name);
                 b_reached_end = true;
@@ -343,17 +332,15 @@ public partial class WallBuilder : MonoBehaviour
 
     private void doRotateDegrees(float fl_rotate)
     {
-        float num;
-        num = default(float);
-        num = gameObject.transform.rotation.eulerAngles.y + fl_rotate;
+        float fl_heading = gameObject.transform.rotation.eulerAngles.y + fl_rotate;
         // Adding 720 keeps the remainder non-negative, because C# % keeps the sign. For example, 5
         // - 10 = -5 becomes 715 % 360 = 355.
-        num = (num + 720) % 360;
+        fl_heading = (fl_heading + 720) % 360;
         Quaternion rotation;
         Vector3 eulerAngles;
         rotation = gameObject.transform.rotation;
         eulerAngles = rotation.eulerAngles;
-        eulerAngles.y = num;
+        eulerAngles.y = fl_heading;
         rotation.eulerAngles = eulerAngles;
         gameObject.transform.rotation = rotation;
     }
