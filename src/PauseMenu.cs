@@ -35,11 +35,10 @@ public class PauseMenu : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Pausing sets timeScale to 0, which also holds scaled-time waits and the race clock.
 		if (Input.GetKeyDown("escape"))
 		{
-			if (this.pauseEnabled == flag)
+			if (this.pauseEnabled)
 			{
 				this.pauseEnabled = false;
 				Time.timeScale = 1f;
@@ -58,11 +57,10 @@ public class PauseMenu : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		// These fonts go on the shared skin, so later OnGUI drawing uses them too.
 		GUI.skin.box.font = this.pauseMenuFont;
 		GUI.skin.button.font = this.pauseMenuFont;
-		if (this.pauseEnabled == flag)
+		if (this.pauseEnabled)
 		{
 			// Panel x is centre minus 100 with width 250; on 800x600 it spans 300 to 550.
 			GUI.Box(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 2 - 100), (float)250, (float)200), "Pause Menu");
@@ -77,14 +75,14 @@ public class PauseMenu : MonoBehaviour
 			{
 				if (!this.showGraphicsDropDown)
 				{
-					this.showGraphicsDropDown = flag;
+					this.showGraphicsDropDown = true;
 				}
 				else
 				{
 					this.showGraphicsDropDown = false;
 				}
 			}
-			if (this.showGraphicsDropDown == flag)
+			if (this.showGraphicsDropDown)
 			{
 				// Quality buttons form a column right of the panel, 50 px apart, from centre to
 				// centre plus 250.

@@ -9,9 +9,8 @@ public class timer : MonoBehaviour
 	{
 		// Counts scaled seconds, so it stops while paused; 12.9 shows "Time: 12".
 		this.Counter += 1 * Time.deltaTime;
-		int num = 0;
-		num = ((int) Counter);
-		this.guiText.text = RuntimeServices.op_Addition("Time: ", num);
+		int seconds = (int)this.Counter;
+		this.guiText.text = RuntimeServices.op_Addition("Time: ", seconds);
 	}
 
 	public float Counter;
