@@ -40,8 +40,8 @@ public partial class WallBuilder : MonoBehaviour
 
     public WallBuilder()
     {
-        fl_rotation_degrees = (float)10;
-        fl_wall_segment_length = (float)5;
+        fl_rotation_degrees = 10;
+        fl_wall_segment_length = 5;
         i_max_wall_segments = 1000;
         i_wall_height = 30;
         aj_triangles = new Array();
@@ -148,10 +148,10 @@ public partial class WallBuilder : MonoBehaviour
         mesh.vertices = (Vector3[])aj_vertices.ToBuiltin(typeof(Vector3));
         mesh.triangles = (int[])aj_triangles.ToBuiltin(typeof(int));
         ((MeshCollider)gameObject.AddComponent("MeshCollider")).sharedMesh = mesh;
-        gameObject.transform.position = new Vector3((float)0, (float)0, (float)0);
+        gameObject.transform.position = new Vector3(0, 0, 0);
         Quaternion rotation;
         rotation = gameObject.transform.rotation;
-        rotation.eulerAngles = new Vector3((float)0, (float)0, (float)0);
+        rotation.eulerAngles = new Vector3(0, 0, 0);
         gameObject.transform.rotation = rotation;
     }
 
@@ -367,7 +367,7 @@ public partial class WallBuilder : MonoBehaviour
         {
             // Compared against positions whose Y is 0, this point is always at least 1000 away, so
             // it never ends the walk unless segments are longer than about 1111.
-            v3_stopping_point = new Vector3((float)1000, (float)1000, (float)1000);
+            v3_stopping_point = new Vector3(1000, 1000, 1000);
         }
     }
 
@@ -378,7 +378,7 @@ public partial class WallBuilder : MonoBehaviour
 
     private Vector3 getX_and_Z_Only(Vector3 v3_vector)
     {
-        return new Vector3(v3_vector.x, (float)0, v3_vector.z);
+        return new Vector3(v3_vector.x, 0, v3_vector.z);
     }
 
     private bool isAboveTerrain()
@@ -387,11 +387,11 @@ public partial class WallBuilder : MonoBehaviour
         Vector3 origin;
         origin = default(Vector3);
         origin = gameObject.transform.position + builder.getForward();
-        origin += new Vector3((float)0, (float)2, (float)0);
+        origin += new Vector3(0, 2, 0);
         // Hits only a surface between the current height and 2 units above it, one segment ahead.
         // Any collider counts, which is why Start removes this object's own colliders before
         // probing.
-        return Physics.Raycast(origin, -Vector3.up, (float)2);
+        return Physics.Raycast(origin, -Vector3.up, 2);
     }
 
     private bool isReachedEnd()

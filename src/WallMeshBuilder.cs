@@ -39,7 +39,7 @@ public class WallMeshBuilder : MonoBehaviour
 			global::UnityEngine.Object.Destroy((UnityEngine.Object)meshRenderer);
 			UnityRuntimeServices.Update(enumerator, meshRenderer);
 		}
-		((Component)this).transform.localScale = new global::UnityEngine.Vector3((float)1, (float)1, (float)1);
+		((Component)this).transform.localScale = new global::UnityEngine.Vector3(1, 1, 1);
 		// The x, y and z Euler angles are zeroed one at a time, so the object ends with no
 		// rotation and later rays stay horizontal.
 		global::UnityEngine.Quaternion quaternion = ((Component)this).transform.rotation;

@@ -9,7 +9,7 @@ public class pointsys : MonoBehaviour
 	{
 		// ScoreText starts matching a score of zero.
 		this.ScoreText = "Score: 0";
-		this.ScoreTextPosition = new Rect((float)0, (float)0, (float)256, (float)128);
+		this.ScoreTextPosition = new Rect(0, 0, 256, 128);
 	}
 
 	public virtual void Start()

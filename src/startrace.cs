@@ -16,16 +16,16 @@ public class startrace : MonoBehaviour
 	public virtual System.Collections.IEnumerator RaceStart()
 	{
 		this.start3GUI.SetActive(true);
-		yield return (object) new WaitForSeconds((float)1);
+		yield return (object) new WaitForSeconds(1f);
 		this.start3GUI.SetActive(false);
 		this.start2GUI.SetActive(true);
-		yield return (object) new WaitForSeconds((float)1);
+		yield return (object) new WaitForSeconds(1f);
 		this.start2GUI.SetActive(false);
 		this.start1GUI.SetActive(true);
-		yield return (object) new WaitForSeconds((float)1);
+		yield return (object) new WaitForSeconds(1f);
 		this.start1GUI.SetActive(false);
 		this.startGUI.SetActive(true);
-		yield return (object) new WaitForSeconds((float)1);
+		yield return (object) new WaitForSeconds(1f);
 		this.startGUI.SetActive(false);
 		this.startcollider1.SetActive(false);
 		this.startcollider2.SetActive(false);

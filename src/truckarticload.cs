@@ -7,7 +7,7 @@ public class truckarticload : MonoBehaviour
 	public virtual System.Collections.IEnumerator Start()
 	{
 		// Waits one second, then loads "truck artic" by scene name.
-		yield return (object) new WaitForSeconds((float)1);
+		yield return (object) new WaitForSeconds(1f);
 		Application.LoadLevel("truck artic");
 	}
 
